@@ -1,0 +1,8 @@
+using UnityEngine;
+public enum PaidColor
+{
+	Red,
+	Green,
+	Blue,
+	Brown
+}
