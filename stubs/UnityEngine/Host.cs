@@ -55,6 +55,7 @@ namespace UnityEngine
 				Contacts (now);
 			}
 			Pointer (now);
+			// Again, so that scripts woken by this frame's messages so far start before their first Update.
 			StartAll (now);
 			Send (now, "Update");
 			foreach (var r in routines.ToList ())

@@ -89,7 +89,7 @@ namespace UnityEngine
 		internal readonly List<Component> components = new List<Component> ();
 		public string tag = "Untagged";
 		public int layer;
-		public bool activeSelf = true;
+		public bool activeSelf { get; internal set; } = true;
 		public readonly Transform transform;
 
 		public GameObject (string name)
