@@ -7,9 +7,9 @@ public class CollisionMouse : MonoBehaviour
 	
 	
 	/// <summary>
-	/// Clears the zone flag every frame; EnterZone sets it again while the cursor is over the zone.
+	/// Clears the zone flag when the cursor enters this object, such as the pause block over the zone.
 	/// </summary>
-	void Update ()
+	void OnMouseEnter ()
 	{
 		EnterZone.on = false;		
 	}
