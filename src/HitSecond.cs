@@ -50,9 +50,9 @@ public class HitSecond : MonoBehaviour {
 		
 		if(col.CompareTag("foeKami"))
 		{
-			UpdatelifeBar();
 			// A kamikaze deals damageKami once and is removed.
 			life -= damageKami;
+			UpdatelifeBar();
 			Destroy(col.gameObject);
 			Instantiate(boom,new Vector3 
 				(col.gameObject.transform.position.x, 
