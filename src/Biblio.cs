@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 public class Biblio : MonoBehaviour
 {	
-	public static int red, blue, green, brown;
+	public int red, blue, green, brown;
 	bool dontTouch;
 	public GameObject blockEggs;
 	public GameObject thunder;

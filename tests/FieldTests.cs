@@ -50,6 +50,13 @@ public class FieldTests : Play
 		Assert.True (biblio.logoList [10].active);
 		Host.Frame ();
 		Assert.Equal (new [] { "recap red(Clone)", "recap green(Clone)", "recap green(Clone)" }, GameObject.FindGameObjectsWithTag ("Eggs").Select (g => g.name));
+
+		Level1 (259);
+		Click (Eggs ("fire") [0]);
+		biblio = Level1 (259);
+		Click (Eggs ("wind") [0]);
+		Assert.Same (biblio.winds [1], CurrentSpell (biblio));
+		Assert.True (biblio.logoList [2].active);
 	}
 
 	[Fact]

@@ -11,7 +11,6 @@ public abstract class Play
 	protected Play ()
 	{
 		Time.timeScale = 1;
-		Biblio.red = Biblio.green = Biblio.blue = Biblio.brown = 0;
 		ScoreManager.score = 0;
 		EnterZone.on = MouseEnter.on = false;
 		Host.Move (0, 0);
