@@ -10,11 +10,15 @@ using UnityEngine;
 
 public static class Game
 {
+	// Set when a level is built, until its first frame has run.
+	static bool loaded;
+
 	public static void Main ()
 	{
 		Register ();
 		Application.LoadLevel ("menu");
 		Host.Frame ();
+		FirstFrame ();
 		string line;
 		while ((line = Console.ReadLine ()) != null) {
 			var words = line.Split (' ', StringSplitOptions.RemoveEmptyEntries);
@@ -36,6 +40,17 @@ public static class Game
 				Console.Write (Host.Show ());
 				break;
 			}
+			FirstFrame ();
+		}
+	}
+
+	// A level that the last frame built runs its first frame before the next command is read: a player
+	// sees a level, and so clicks in it, only once that frame has run.
+	static void FirstFrame ()
+	{
+		if (loaded) {
+			loaded = false;
+			Host.Frame ();
 		}
 	}
 
@@ -50,6 +65,7 @@ public static class Game
 
 	static void Level (string name, Action build) => Host.Register (name, () => {
 		Console.WriteLine ("level " + name);
+		loaded = true;
 		build ();
 	});
 
