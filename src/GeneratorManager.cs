@@ -21,7 +21,7 @@ public class GeneratorManager : MonoBehaviour
 		{
 			// Random.Range with ints excludes the upper bound, giving 0 to 10 for the eleven
 			// events.
-			eventIndex = (GeneratorEvent)(Random.Range(0,11));
+			eventIndex = (GeneratorEvent)(Random.Range(0,(int)GeneratorEvent.EventLength));
 			switch (eventIndex)
 			{
 			case GeneratorEvent.Event1:
