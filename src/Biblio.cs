@@ -35,7 +35,7 @@ public class Biblio : MonoBehaviour
 
 	public List<PaidColor> paidColors = new List<PaidColor> ();	
 	public List<GameObject> texturColors = new List<GameObject> ();
-	private GameObject[] EGGS;
+	private GameObject[] eggs;
 
 	private GameObject deus;
 
@@ -118,14 +118,13 @@ public class Biblio : MonoBehaviour
 	/// </summary>
 	private void Recap()
 	{
-		EGGS = GameObject.FindGameObjectsWithTag ("Eggs");
-		int nOeggs = EGGS.Length;
+		eggs = GameObject.FindGameObjectsWithTag ("Eggs");
+		int numEggs = eggs.Length;
 
 		for (var i = 0; i < paidColors.Count; i++) {
-			PaidColor k = paidColors[i];
-			if(nOeggs == i)
+			if(numEggs == i)
 			{
-				Instantiate(texturColors[(int)k], new Vector2(posRecap.position.x + i * 1, posRecap.position.y), Quaternion.identity);
+				Instantiate(texturColors[(int)paidColors[i]], new Vector2(posRecap.position.x + i * 1, posRecap.position.y), Quaternion.identity);
 				// logoSpell is null until the first ComputeSpell, so this throws if reached before
 				// any egg is clicked.
 				logoSpell.active = true;
