@@ -76,9 +76,8 @@ public class NumberCharge : MonoBehaviour
 		
 		for(var i = 0; i < scenes.Length; i++)  
 		{
-			string j = "Scene" + i;
 			// Progress is written to PlayerPrefs every frame, including the flag set just above.
-			PlayerPrefs.SetInt (j, scenes[i]);
+			PlayerPrefs.SetInt ("Scene" + i, scenes[i]);
 		}
 	}
 	

@@ -25,8 +25,7 @@ public class Reset : MonoBehaviour
 		for(int i = 0; i < scenes.Length; i ++)
 		{
 
-			string period = "Scene" + i.ToString();
-			PlayerPrefs.SetInt(period, scenes[i]);
+			PlayerPrefs.SetInt("Scene" + i.ToString(), scenes[i]);
 
 		}
 

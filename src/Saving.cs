@@ -23,8 +23,7 @@ public class Saving : MonoBehaviour {
 		for(int i = 0; i < scenes.Length; i ++)
 		{
 			
-			string period="Scene"+i;
-			PlayerPrefs.SetInt(period, scenes[i]);
+			PlayerPrefs.SetInt("Scene" + i, scenes[i]);
 		}
 	
 	}
