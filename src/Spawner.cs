@@ -25,9 +25,9 @@ public class Spawner : MonoBehaviour {
 		// array throws.
 		int i = Random.Range(0, prefabs.Length);
 		spawn = Instantiate(prefabs[i], transform.position, Quaternion.identity)as GameObject;
-		Egg o = spawn.GetComponent<Egg>();
+		Egg egg = spawn.GetComponent<Egg>();
 		// Each prefab must carry an Egg component or this throws.
-		o.biblio=biblio;
+		egg.biblio=biblio;
 	}
 
 
